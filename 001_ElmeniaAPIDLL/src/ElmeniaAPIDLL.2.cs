@@ -1,7 +1,7 @@
 using System;
 using System.Xml; 
-using RegistryAccess; 
-using Security; 
+using Elmenia.Registry; 
+using Elmenia.Security; 
 namespace Elmenia.APIDLL
 {
     public partial class ElmeniaAPIDLL 

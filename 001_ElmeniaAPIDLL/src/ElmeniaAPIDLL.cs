@@ -3,7 +3,7 @@ using System.Net;
 using System.Text;
 using System.Xml;
 using System.ComponentModel;
-using Elmenia.Security.Licensing;
+using Elmenia.Security;
 using Elmenia.Registry;
 
 namespace Elmenia.APIDLL

@@ -186,23 +186,23 @@ namespace Elmenia.APIDLL
         {
             if (String.IsNullOrEmpty(this.proxyAddress)) 
             {
-                this.proxyAddress = RegistryAccess.GetStringRegistryValue("ProxyServer", "APIDLL", RegistryScope.LocalMachine);
+                this.proxyAddress = RegistryAccess.GetStringRegistryValue("ProxyServer", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
             }
-            if (RegistryAccess.GetStringRegistryValue("ProxyPort", "APIDLL", RegistryScope.LocalMachine) != "")
+            if (RegistryAccess.GetStringRegistryValue("ProxyPort", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER) != "")
             {
-                this.proxyPort = Convert.ToInt32(RegistryAccess.GetStringRegistryValue("ProxyPort", "APIDLL", RegistryScope.LocalMachine));
+                this.proxyPort = Convert.ToInt32(RegistryAccess.GetStringRegistryValue("ProxyPort", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER));
             }
 
             if (String.IsNullOrEmpty(this.proxyUsername) && !String.IsNullOrEmpty(this.proxyAddress)) 
             {
-                this.proxyUsername = RegistryAccess.GetStringRegistryValue("ProxyUsername", "APIDLL", RegistryScope.LocalMachine);
+                this.proxyUsername = RegistryAccess.GetStringRegistryValue("ProxyUsername", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
             }
             if (String.IsNullOrEmpty(this.proxyPassword) && !String.IsNullOrEmpty(this.proxyAddress)) 
             {
-                this.proxyPassword = EncDec.TryDecrypt(RegistryAccess.GetStringRegistryValue("ProxyPassword", "APIDLL", RegistryScope.LocalMachine));
+                this.proxyPassword = EncDec.TryDecrypt(RegistryAccess.GetStringRegistryValue("ProxyPassword", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER));
             }            
 
-            this.allowCertErrors = RegistryAccess.GetStringRegistryValue("AllowSSLError", "APIDLL", RegistryScope.LocalMachine) == "On";
+            this.allowCertErrors = RegistryAccess.GetStringRegistryValue("AllowSSLError", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER) == "On";
 
             this.rtnXML = new XmlDocument();
 

@@ -7,7 +7,7 @@ using System.Net.NetworkInformation;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Elmenia.Security;
-using Elmenia.RegistryAccess;
+using Elmenia.Registry;
 
 namespace Elmenia.APIDLL
 {

@@ -1,4 +1,4 @@
-using Elmenia.RegistryAccess;
+using Elmenia.Registry;
 using Elmenia.Security;
 using System;
 using System.Xml;

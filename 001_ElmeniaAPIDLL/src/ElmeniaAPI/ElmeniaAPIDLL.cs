@@ -360,7 +360,7 @@ namespace Elmenia.APIDLL
                         "<endDate>" + endDate.ToString("yyyy-MM-dd") + "</endDate>\n" +
                         "<filter><![CDATA[" + filter + "]]></filter>\n";
 
-                if (crmFilter == CrmFilter.none)
+                if (crmFilter == CrmFilter.None)
                 {
                     strXML += "<crmFilter>none</crmFilter>\n";
                 }

@@ -4,7 +4,7 @@ using System.Text;
 using System.IO;
 using System.Xml;
 using System.ComponentModel;
-using Elmenia.RegistryAccess;
+using Elmenia.Registry;
 using Elmenia.Security;
 
 
