@@ -192,6 +192,14 @@ namespace Elmenia.APIDLL
             {
                 this.proxyPort = Convert.ToInt32(RegistryAccess.GetStringRegistryValue("ProxyPort", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER));
             }
+            if (RegistryAccess.GetStringRegistryValue("Protocol", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER) != "")
+            {
+                this.protocol = RegistryAccess.GetStringRegistryValue("Protocol", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
+            }
+            if (RegistryAccess.GetStringRegistryValue("Website", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER) != "")
+            {
+                this.website = RegistryAccess.GetStringRegistryValue("Website", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
+            }
 
             if (String.IsNullOrEmpty(this.proxyUsername) && !String.IsNullOrEmpty(this.proxyAddress)) 
             {
