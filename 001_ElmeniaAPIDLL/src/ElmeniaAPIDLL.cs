@@ -162,6 +162,7 @@ namespace Elmenia.APIDLL
                 stringBuilder.AppendLine("\t</XML>");
                 strXML = stringBuilder.ToString();
 
+                RegistryAccess.xmlPhoneSettings = new XmlDocument();
                 RegistryAccess.xmlPhoneSettings.LoadXml(strXML);
 
                 XmlPost(strXML);

@@ -594,9 +594,9 @@ namespace Elmenia.APIDLL
                 rtnVal = rootNode.SelectSingleNode("CallRecording").SelectSingleNode("fileName").InnerText;
                 rtnVal = rtnVal.Replace(':', '-');
 
-                if (!destPath.EndsWith("\\"))
+                if (!destPath.EndsWith(Path.DirectorySeparatorChar))
                 {
-                    destPath += "\\";
+                    destPath += Path.DirectorySeparatorChar;
                 }
 
                 string baseFullPath = Path.GetFullPath(destPath);
@@ -649,9 +649,9 @@ namespace Elmenia.APIDLL
 
                 
 
-                if (!destPath.EndsWith("\\"))
+                if (!destPath.EndsWith(Path.DirectorySeparatorChar))
                 {
-                    destPath += "\\";
+                    destPath += Path.DirectorySeparatorChar;
                 }
                 try
                 {

@@ -45,7 +45,7 @@ namespace Elmenia.Registry
             {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                string fakeRegFilePath = appDataFolder + "\\" + COMPANY_NAME + "\\fakeReg.xml";
+                string fakeRegFilePath = Path.Combine(appDataFolder, COMPANY_NAME, "fakeReg.xml");
                 if (File.Exists(fakeRegFilePath))
                 {
                     using (FileStream fs = new FileStream(fakeRegFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -133,7 +133,7 @@ namespace Elmenia.Registry
             try
             {
                 XmlDocument doc = new XmlDocument();
-                string fakeRegFilePath = appDataFolder + "\\" + COMPANY_NAME + "\\fakeReg.xml";
+                string fakeRegFilePath = Path.Combine(appDataFolder, COMPANY_NAME, "fakeReg.xml");
                 if (!File.Exists(fakeRegFilePath))
                 {
                     doc = MakeFakeRegFile(appDataFolder, fakeRegFilePath);
@@ -242,7 +242,7 @@ namespace Elmenia.Registry
             {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                string fakeRegFilePath = appDataFolder + "\\" + COMPANY_NAME + "\\fakeReg.xml";
+                string fakeRegFilePath = Path.Combine(appDataFolder, COMPANY_NAME, "fakeReg.xml");
                 if (File.Exists(fakeRegFilePath))
                 {
                     using (FileStream fs = new FileStream(fakeRegFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -286,9 +286,9 @@ namespace Elmenia.Registry
                 doc.AppendChild(softwareElem);
                 softwareElem.AppendChild(companyElem);
 
-                if (!Directory.Exists(fakeRegPath + "\\" + COMPANY_NAME))
+                if (!Directory.Exists(Path.Combine(fakeRegPath, COMPANY_NAME)))
                 {
-                    Directory.CreateDirectory(fakeRegPath + "\\" + COMPANY_NAME);
+                    Directory.CreateDirectory(Path.Combine(fakeRegPath, COMPANY_NAME));
                 }
                 if (File.Exists(path))
                 {
