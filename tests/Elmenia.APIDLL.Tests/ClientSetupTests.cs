@@ -1,3 +1,13 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading.Tasks;
+using System.Xml;
 using Elmenia.Registry;
 using Xunit;
 
@@ -47,6 +57,50 @@ namespace Elmenia.APIDLL.Tests
                 api = new ElmeniaAPIDLL(StandIn.Tenant, StandIn.Auth, "callers-proxy", "caller", "plain-pass");
                 Assert.Equal("caller", api.TheProxyUsername);
                 Assert.Equal("plain-pass", api.TheProxyPassword);
+            }
+        }
+
+        [Fact]
+        public void AllowSSLErrorOn_AcceptsASelfSignedCertificate()
+        {
+            using (new SettingsSnapshot())
+            using (RSA rsa = RSA.Create(2048))
+            using (X509Certificate2 certificate = new CertificateRequest("CN=elmenia-test", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1).CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)))
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                Task server = Task.Run(() => AnswerOnce(listener, certificate));
+                StandIn.PointAt("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+                RegistryAccess.SetStringRegistryValue("Protocol", "https://", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
+                RegistryAccess.SetStringRegistryValue("AllowSSLError", "On", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
+
+                XmlDocument reply = new ElmeniaAPIDLL(StandIn.Tenant, StandIn.Auth).GetQueues();
+                listener.Stop();
+                Assert.Equal("<XML><Result>OK</Result></XML>", reply.OuterXml);
+            }
+        }
+
+        /// <summary>
+        /// Answers one HTTPS request on the listener with a fixed reply.
+        /// </summary>
+        private static void AnswerOnce(TcpListener listener, X509Certificate2 certificate)
+        {
+            using (TcpClient client = listener.AcceptTcpClient())
+            using (SslStream tls = new SslStream(client.GetStream()))
+            {
+                tls.AuthenticateAsServer(certificate);
+                StreamReader reader = new StreamReader(tls, Encoding.ASCII);
+                int length = 0;
+                for (string line = reader.ReadLine(); line != ""; line = reader.ReadLine())
+                {
+                    if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                    {
+                        length = int.Parse(line.Substring(15));
+                    }
+                }
+                reader.ReadBlock(new char[length], 0, length);
+                byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nContent-Length: 30\r\nConnection: close\r\n\r\n<XML><Result>OK</Result></XML>");
+                tls.Write(reply, 0, reply.Length);
             }
         }
     }

@@ -28,6 +28,21 @@ namespace Elmenia.APIDLL.Tests
         }
 
         [Fact]
+        public void NonAsciiValues_ReachTheServerIntact()
+        {
+            using (StandIn server = new StandIn())
+            {
+                ElmeniaAPIDLL api = new ElmeniaAPIDLL(StandIn.Tenant, StandIn.Auth);
+
+                api.PauseQueueMember("support", "201", "Café break");
+                Assert.Contains("<reason><![CDATA[Café break]]></reason>", server.Request("PauseQueueMember"));
+
+                Completion.Of(api, () => api.GetExtensionsAsync("Zoë"));
+                Assert.Contains("<searchTerm><![CDATA[Zoë]]></searchTerm>", server.Request("GetExtensions"));
+            }
+        }
+
+        [Fact]
         public void WrongAuth_GivesTheErrorDocument()
         {
             using (new StandIn())

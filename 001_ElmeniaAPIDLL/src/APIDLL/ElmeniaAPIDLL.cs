@@ -240,7 +240,7 @@ namespace Elmenia.APIDLL
             HttpWebResponse rsp = null;
             try
             {
-                byte[] temprequest = Encoding.ASCII.GetBytes(tosend);
+                byte[] temprequest = Encoding.UTF8.GetBytes(tosend);
 
                 int requestlength = temprequest.Length;
 
@@ -461,7 +461,7 @@ namespace Elmenia.APIDLL
 
             try
             {
-                byte[] temprequest = Encoding.ASCII.GetBytes(tosend);
+                byte[] temprequest = Encoding.UTF8.GetBytes(tosend);
 
                 //setup web request                
                 HttpWebRequest r = (HttpWebRequest)WebRequest.Create(tempURL);
@@ -541,7 +541,7 @@ namespace Elmenia.APIDLL
 
         private static bool AcceptAllCertifications(object sender, X509Certificate certification, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return sslPolicyErrors == SslPolicyErrors.None;
+            return true;
         }
 
         #endregion
