@@ -69,7 +69,7 @@ namespace Elmenia.APIDLL.Tests
             {
                 TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
                 listener.Start();
-                Task server = Task.Run(() => AnswerOnce(listener, certificate));
+                Task.Run(() => AnswerOnce(listener, certificate));
                 StandIn.PointAt("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
                 RegistryAccess.SetStringRegistryValue("Protocol", "https://", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
                 RegistryAccess.SetStringRegistryValue("AllowSSLError", "On", "APIDLL", RegistryScope.ONLY_THIS_COMPUTER);
