@@ -26,8 +26,8 @@ namespace Elmenia.APIDLL
 	<Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>SetMemberPenalty</ActionName>
-<queueName>" + EscapeXmlText(queueName) + @"</queueName>
-<extension>" + EscapeXmlText(extension) + @"</extension>
+<queueName>" + XmlText(queueName) + @"</queueName>
+<extension>" + XmlText(extension) + @"</extension>
 <penalty>" + penalty.ToString() + @"</penalty>
 </XML>";
 
@@ -50,8 +50,8 @@ namespace Elmenia.APIDLL
 	<Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>TransferChannel</ActionName>
-<extension>" + EscapeXmlText(extension) + @"</extension>
-<channelID>" + EscapeXmlText(channelID) + @"</channelID>
+<extension>" + XmlText(extension) + @"</extension>
+<channelID>" + XmlText(channelID) + @"</channelID>
 </XML>";
 
             xmlBgWorker.RunWorkerAsync();
@@ -73,8 +73,8 @@ namespace Elmenia.APIDLL
 	<Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>SpyOnExtension</ActionName>
-<extension>" + EscapeXmlText(extension) + @"</extension>
-<SpyExtension>" + EscapeXmlText(SpyExtension) + @"</SpyExtension>
+<extension>" + XmlText(extension) + @"</extension>
+<SpyExtension>" + XmlText(SpyExtension) + @"</SpyExtension>
 </XML>";
 
             xmlBgWorker.RunWorkerAsync();
@@ -96,8 +96,8 @@ namespace Elmenia.APIDLL
 	<Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>TrainExtension</ActionName>
-<extension>" + EscapeXmlText(extension) + @"</extension>
-<SpyExtension>" + EscapeXmlText(SpyExtension) + @"</SpyExtension>
+<extension>" + XmlText(extension) + @"</extension>
+<SpyExtension>" + XmlText(SpyExtension) + @"</SpyExtension>
 </XML>";
 
             xmlBgWorker.RunWorkerAsync();
@@ -119,8 +119,8 @@ namespace Elmenia.APIDLL
 	<Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>BargeIntoExtension</ActionName>
-<extension>" + EscapeXmlText(extension) + @"</extension>
-<SpyExtension>" + EscapeXmlText(SpyExtension) + @"</SpyExtension>
+<extension>" + XmlText(extension) + @"</extension>
+<SpyExtension>" + XmlText(SpyExtension) + @"</SpyExtension>
 </XML>";
 
             xmlBgWorker.RunWorkerAsync();
@@ -255,7 +255,7 @@ namespace Elmenia.APIDLL
 <direction>" + Direction.ToString() + @"</direction>
 <StartDate>" + StartDate.ToString("yyyy-MM-dd") + @"</StartDate>
 <EndDate>" + EndDate.ToString("yyyy-MM-dd") + @"</EndDate>
-<SearchFilter><![CDATA[" + EscapeCData(Query) + @"]]></SearchFilter>
+<SearchFilter><![CDATA[" + XmlCData(Query) + @"]]></SearchFilter>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
         }
@@ -298,7 +298,7 @@ namespace Elmenia.APIDLL
 </Tenant>
 <ActionName>UpdateMyCallRecording</ActionName>
 <CallID>" + CallID.ToString() + @"</CallID>
-<Comments>" + EscapeXmlText(Comment) + @"</Comments>
+<Comments>" + XmlText(Comment) + @"</Comments>
 <Flagged>" + Flagged.ToString() + @"</Flagged>
 </XML>";
                 XmlDoc = XmlPost(strXML);
@@ -346,7 +346,7 @@ namespace Elmenia.APIDLL
 <Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>DownloadCallRecordingByUniqueId</ActionName>
-<uniqueId>" + EscapeXmlText(uniqueId) + @"</uniqueId>
+<uniqueId>" + XmlText(uniqueId) + @"</uniqueId>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
         }
@@ -408,7 +408,7 @@ namespace Elmenia.APIDLL
 <Auth>" + authCode + @"</Auth>
 </Tenant>
 <ActionName>GetCallRecordingByUniqueId</ActionName>
-<uniqueId>" + EscapeXmlText(uniqueId) + @"</uniqueId>
+<uniqueId>" + XmlText(uniqueId) + @"</uniqueId>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
         }
@@ -544,7 +544,7 @@ namespace Elmenia.APIDLL
 <OnlyAnswered>" + (OnlyAnswered == true ? "yes" : "no") + @"</OnlyAnswered>
 <startDate>" + StartDate.ToString("yyyy-MM-dd") + @"</startDate>
 <endDate>" + EndDate.ToString("yyyy-MM-dd") + @"</endDate>
-<filter><![CDATA[" + EscapeCData(filter) + "]]></filter></XML>";
+<filter><![CDATA[" + XmlCData(filter) + "]]></filter></XML>";
             xmlBgWorker.RunWorkerAsync();
         }
         /// <summary>
@@ -673,7 +673,7 @@ namespace Elmenia.APIDLL
 <OnlyAnswered>" + (OnlyAnswered ? "yes" : "no") + @"</OnlyAnswered>
 <startDate>" + StartDate.ToString("yyyy-MM-dd") + @"</startDate>
 <endDate>" + EndDate.ToString("yyyy-MM-dd") + @"</endDate>
-<filter><![CDATA[" + EscapeCData(filter) + @"]]></filter>
+<filter><![CDATA[" + XmlCData(filter) + @"]]></filter>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
         }
@@ -697,7 +697,7 @@ namespace Elmenia.APIDLL
 <ActionName>GetCallDetailRecords</ActionName>
 <pageSize>" + PageSize.ToString() + @"</pageSize>
 <startAt>" + StartAt.ToString() + @"</startAt>
-<extension>" + EscapeXmlText(extension) + @"</extension>
+<extension>" + XmlText(extension) + @"</extension>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
         }
@@ -723,7 +723,7 @@ namespace Elmenia.APIDLL
 <ActionName>GetCallDetailRecords</ActionName>
 <pageSize>" + PageSize.ToString() + @"</pageSize>
 <startAt>" + StartAt.ToString() + @"</startAt>
-<extension>" + EscapeXmlText(extension) + @"</extension>
+<extension>" + XmlText(extension) + @"</extension>
 <OnlyAnswered>" + (OnlyAnswered == true ? "yes" : "no") + @"</OnlyAnswered>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
@@ -750,7 +750,7 @@ namespace Elmenia.APIDLL
 <ActionName>GetCallDetailRecords</ActionName>
 <pageSize>" + PageSize.ToString() + @"</pageSize>
 <startAt>" + StartAt.ToString() + @"</startAt>
-<extension>" + EscapeXmlText(extension) + @"</extension>
+<extension>" + XmlText(extension) + @"</extension>
 <OnlyAnswered>" + (OnlyAnswered == true ? "yes" : "no") + @"</OnlyAnswered>
 <startDate>" + startDate.ToString("yyyy-MM-dd") + @"</startDate>
 </XML>";
@@ -779,22 +779,12 @@ namespace Elmenia.APIDLL
 <ActionName>GetCallDetailRecords</ActionName>
 <pageSize>" + PageSize.ToString() + @"</pageSize>
 <startAt>" + StartAt.ToString() + @"</startAt>
-<extension>" + EscapeXmlText(extension) + @"</extension>
+<extension>" + XmlText(extension) + @"</extension>
 <OnlyAnswered>" + (OnlyAnswered == true ? "yes" : "no") + @"</OnlyAnswered>
 <startDate>" + startDate.ToString("yyyy-MM-dd") + @"</startDate>
 <endDate>" + endDate.ToString("yyyy-MM-dd") + @"</endDate>
 </XML>";
             xmlBgWorker.RunWorkerAsync();
-        }
-
-        private static string EscapeXmlText(string value)
-        {
-            return value == null ? null : System.Security.SecurityElement.Escape(value);
-        }
-
-        private static string EscapeCData(string value)
-        {
-            return value == null ? null : value.Replace("]]>", "]]]]><![CDATA[>");
         }
         #endregion
     }
