@@ -16,7 +16,7 @@ namespace Elmenia.APIDLL
         /// <param name="penalty">The penalty.</param>
         public void QueueMemberSetPenaltyAsync(string queueName, string extension, int penalty)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -40,7 +40,7 @@ namespace Elmenia.APIDLL
         /// <param name="channelID">The channel ID.</param>
         public void TransferChannelAsync(string extension, string channelID)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -63,7 +63,7 @@ namespace Elmenia.APIDLL
         /// <param name="SpyExtension">The extension that listens in.</param>
         public void SpyOnExtensionAsync(string extension, string SpyExtension)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -86,7 +86,7 @@ namespace Elmenia.APIDLL
         /// <param name="SpyExtension">The extension that coaches.</param>
         public void TrainExtensionAsync(string extension, string SpyExtension)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -109,7 +109,7 @@ namespace Elmenia.APIDLL
         /// <param name="SpyExtension">The extension that barges in.</param>
         public void BargeIntoExtensionAsync(string extension, string SpyExtension)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -136,7 +136,7 @@ namespace Elmenia.APIDLL
         /// <param name="StartAt">The start at.</param>
         public void GetCallRecordingsAsync(int PageSize, int StartAt)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -159,7 +159,7 @@ namespace Elmenia.APIDLL
         /// <param name="Direction">The direction.</param>
         public void GetCallRecordingsAsync(int PageSize, int StartAt, ApiDataDirection Direction)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -184,7 +184,7 @@ namespace Elmenia.APIDLL
         /// <param name="StartDate">The start date.</param>
         public void GetCallRecordingsAsync(int PageSize, int StartAt, ApiDataDirection Direction, DateTime StartDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -211,7 +211,7 @@ namespace Elmenia.APIDLL
         /// <param name="EndDate">The end date.</param>
         public void GetCallRecordingsAsync(int PageSize, int StartAt, ApiDataDirection Direction, DateTime StartDate, DateTime EndDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -240,7 +240,7 @@ namespace Elmenia.APIDLL
         /// <param name="Query">The search filter.</param>
         public void GetCallRecordingsAsync(int PageSize, int StartAt, ApiDataDirection Direction, DateTime StartDate, DateTime EndDate, string Query)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -266,7 +266,7 @@ namespace Elmenia.APIDLL
         public void GetCallRecordingDetailsAsync(int CallID)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -289,7 +289,7 @@ namespace Elmenia.APIDLL
         public XmlDocument UpdateCallRecordingAsync(int CallID, string Comment, int Flagged)
         {
             XmlDocument XmlDoc = null;
-            if ((!(string.IsNullOrEmpty(tenantName)) && (!(string.IsNullOrEmpty(authCode)))))
+            if (!string.IsNullOrEmpty(tenantName) && !string.IsNullOrEmpty(authCode))
             {
                 strXML = @"<XML>
 <Tenant>
@@ -316,7 +316,7 @@ namespace Elmenia.APIDLL
         /// <param name="uID">The u ID.</param>
         public void DownloadCallRecordingAsync(int uID)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -336,7 +336,7 @@ namespace Elmenia.APIDLL
         /// <param name="uniqueId">The unique ID.</param>
         public void DownloadCallRecordingAsync( string uniqueId)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -357,7 +357,7 @@ namespace Elmenia.APIDLL
         /// <param name="cdrID">The CDR ID.</param>
         public void DownloadCallRecordingByCdrIdAsync(int cdrID)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -377,7 +377,7 @@ namespace Elmenia.APIDLL
         /// <param name="uID">The u ID.</param>
         public void GetCallRecordingAsync(int uID)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -398,7 +398,7 @@ namespace Elmenia.APIDLL
         /// <param name="uniqueId">The unique ID.</param>
         public void GetCallRecordingAsync(string uniqueId)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -422,7 +422,7 @@ namespace Elmenia.APIDLL
         public void GetOutboundCallingHistoryAsync(int PageSize, int StartAt)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -445,7 +445,7 @@ namespace Elmenia.APIDLL
         public void GetOutboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -471,7 +471,7 @@ namespace Elmenia.APIDLL
         public void GetOutboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime startDate)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -499,7 +499,7 @@ namespace Elmenia.APIDLL
         public void GetOutboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime StartDate, DateTime EndDate)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -529,7 +529,7 @@ namespace Elmenia.APIDLL
         public void GetOutboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime StartDate, DateTime EndDate, string filter)
         {
 
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -554,7 +554,7 @@ namespace Elmenia.APIDLL
         /// <param name="StartAt">The start at.</param>
         public void GetInboundCallingHistoryAsync(int PageSize, int StartAt)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -577,7 +577,7 @@ namespace Elmenia.APIDLL
         /// <param name="OnlyAnswered">if set to <c>true</c> [only answered].</param>
         public void GetInboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -602,7 +602,7 @@ namespace Elmenia.APIDLL
         /// <param name="StartDate">The start date.</param>
         public void GetInboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime StartDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -629,7 +629,7 @@ namespace Elmenia.APIDLL
         /// <param name="EndDate">The end date.</param>
         public void GetInboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime StartDate, DateTime EndDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -658,7 +658,7 @@ namespace Elmenia.APIDLL
         /// <param name="filter">The filter.</param>
         public void GetInboundCallingHistoryAsync(int PageSize, int StartAt, bool OnlyAnswered, DateTime StartDate, DateTime EndDate, string filter)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -685,7 +685,7 @@ namespace Elmenia.APIDLL
         /// <param name="extension">The extension.</param>
         public void GetCallDetailRecordsAsync(int PageSize, int StartAt, string extension)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -711,7 +711,7 @@ namespace Elmenia.APIDLL
         /// <param name="OnlyAnswered">if set to <c>true</c> [only answered].</param>
         public void GetCallDetailRecordsAsync(int PageSize, int StartAt, string extension, bool OnlyAnswered)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -738,7 +738,7 @@ namespace Elmenia.APIDLL
         /// <param name="startDate">The start date.</param>
         public void GetCallDetailRecordsAsync(int PageSize, int StartAt, string extension, bool OnlyAnswered, DateTime startDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
@@ -767,7 +767,7 @@ namespace Elmenia.APIDLL
         /// <param name="endDate">The end date.</param>
         public void GetCallDetailRecordsAsync(int PageSize, int StartAt, string extension, bool OnlyAnswered, DateTime startDate, DateTime endDate)
         {
-            if ((string.IsNullOrEmpty(tenantName) || (string.IsNullOrEmpty(authCode))))
+            if (string.IsNullOrEmpty(tenantName) || string.IsNullOrEmpty(authCode))
             {
                 return;
             }
