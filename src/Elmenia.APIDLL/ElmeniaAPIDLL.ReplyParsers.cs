@@ -544,9 +544,7 @@ namespace Elmenia.APIDLL
                     throw new Exception(rootNode.ChildNodes[0].InnerText);
                 }
 
-                StringBuilder sb = new StringBuilder();
-                sb.Append(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText);
-                byte[] dataOut = System.Convert.FromBase64String(sb.ToString()); // Convert base64encode string to binary.
+                byte[] dataOut = System.Convert.FromBase64String(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText); // Convert base64encode string to binary.
 
                 rtnVal = rootNode.SelectSingleNode("CallRecording").SelectSingleNode("fileName").InnerText;
                 rtnVal = rtnVal.Replace(':', '-');
@@ -600,9 +598,7 @@ namespace Elmenia.APIDLL
                     throw new Exception(rootNode.ChildNodes[0].InnerText);
                 }
 
-                StringBuilder sb = new StringBuilder();
-                sb.Append(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText);
-                byte[] dataOut = System.Convert.FromBase64String(sb.ToString()); // Convert base64encode string to binary.
+                byte[] dataOut = System.Convert.FromBase64String(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText); // Convert base64encode string to binary.
 
                 
 
@@ -646,9 +642,7 @@ namespace Elmenia.APIDLL
                     throw new Exception(rootNode.ChildNodes[0].InnerText);
                 }
 
-                StringBuilder sb = new StringBuilder();
-                sb.Append(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText);
-                rtnVal = System.Convert.FromBase64String(sb.ToString()); // Convert base64encode string to binary.
+                rtnVal = System.Convert.FromBase64String(rootNode.SelectSingleNode("CallRecording").SelectSingleNode("audioData").InnerText); // Convert base64encode string to binary.
 
             }
             catch

@@ -366,9 +366,7 @@ namespace Elmenia.APIDLL
         {
             if (ReadonlySettings == true) return;            
 
-            string[] args;
-
-            args = new string[] { TenantName, TenantAuth,extension };
+            string[] args = new string[] { TenantName, TenantAuth,extension };
 
             System.ComponentModel.BackgroundWorker phoneSettingBgWorker = new BackgroundWorker();
             phoneSettingBgWorker.DoWork += new DoWorkEventHandler(phoneSettingBgWorker_DoWork);

@@ -67,7 +67,7 @@ namespace Elmenia.Registry
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return value;
@@ -107,7 +107,7 @@ namespace Elmenia.Registry
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return value;
@@ -216,7 +216,7 @@ namespace Elmenia.Registry
                 }
                 doc.Save(fakeRegFilePath);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -263,7 +263,7 @@ namespace Elmenia.Registry
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
 
