@@ -328,8 +328,8 @@ namespace Elmenia.APIDLL
                         do
                         {
                             // Read from stream
-                            Stream mm = rsp.GetResponseStream();
-                            finalBytesRead = mm.Read(readBuff, 0, readBuff.Length);
+                            Stream rspStream = rsp.GetResponseStream();
+                            finalBytesRead = rspStream.Read(readBuff, 0, readBuff.Length);
                             totalRead += finalBytesRead;
 
                             if (finalBytesRead == 0)

@@ -81,8 +81,8 @@ namespace Elmenia.APIDLL
                 double remainder = secs % 3600;
                 double minutes = Math.Floor(secs / 60);
                 double extraSeconds = remainder % 60;
-                double secon = Math.Ceiling(extraSeconds);
-				time = minutes+" min "+ secon +" sec";
+                double seconds = Math.Ceiling(extraSeconds);
+				time = minutes+" min "+ seconds +" sec";
             }  
 
             return time;

@@ -7,7 +7,7 @@ namespace Elmenia.APIDLL
     /// </summary>
     public static class PhoneSetting
     {
-        private static bool readonlysetting = false;
+        private static bool readonlySettings = false;
         private static string phoneStatus = "On";
         private static string phoneContactsStatus = "Off";
         private static string phoneHistoryStatus = "Off";
@@ -22,7 +22,7 @@ namespace Elmenia.APIDLL
         private static string phoneRecordingsFolder = null;
         private static string tmsLogOffClose = "false";
         private static string tmsLogOff = "false";
-        private static string bLFStatus = "Off";
+        private static string blfStatus = "Off";
         private static string syncOnStart = "Off";
         private static string resyncEnabled = "Off";
         private static string resyncInterval = null;
@@ -30,10 +30,10 @@ namespace Elmenia.APIDLL
         private static string selectedRemoteDialerExtension = null;
         private static string rememberRemoteDialerExtension = "false";
         private static string callDetailRecordsCrmFilter = null;
-        private static string blfFView = "presentation";
+        private static string blfView = "presentation";
         private static string blfGrouping = "ButtonType";
         private static string blfButtonIcontatus = "On";
-        private static string etensionsGrouping = "manual";
+        private static string extensionsGrouping = "manual";
         private static string phoneRingtone = "(Default)";
         private static string phoneListenPort = null;
         private static string phoneStunServer = null;
@@ -78,7 +78,7 @@ namespace Elmenia.APIDLL
         private static string extensionsUpdateInterval = null;
         #region Settings
 
-        public static bool ReadonlySettings { get { return readonlysetting; } set { readonlysetting = value; } }
+        public static bool ReadonlySettings { get { return readonlySettings; } set { readonlySettings = value; } }
 
         /// <summary>
         /// The web phone login status <see cref="string"/>.
@@ -139,7 +139,7 @@ namespace Elmenia.APIDLL
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>
-        public static string BLFStatus { get { return bLFStatus; } set { bLFStatus = value; } }
+        public static string BLFStatus { get { return blfStatus; } set { blfStatus = value; } }
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>
@@ -171,7 +171,7 @@ namespace Elmenia.APIDLL
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>
-        public static string BLFView { get { return blfFView; } set { blfFView = value; } }
+        public static string BLFView { get { return blfView; } set { blfView = value; } }
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>
@@ -183,7 +183,7 @@ namespace Elmenia.APIDLL
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>
-        public static string ExtensionsGrouping { get { return etensionsGrouping; } set { etensionsGrouping = value; } }
+        public static string ExtensionsGrouping { get { return extensionsGrouping; } set { extensionsGrouping = value; } }
         /// <summary>
         /// The current phone value setting <see cref="string"/>
         /// </summary>

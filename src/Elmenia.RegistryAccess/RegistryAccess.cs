@@ -86,11 +86,11 @@ namespace Elmenia.Registry
             {
                 if (xmlPhoneSetting != null)
                 {
-                    XmlNode HsphereSt = xmlPhoneSetting.SelectSingleNode("XML");
-                    XmlNode companyNode = HsphereSt.SelectSingleNode("phoneSettings");
-                    if (companyNode != null)
+                    XmlNode xmlNode = xmlPhoneSetting.SelectSingleNode("XML");
+                    XmlNode phoneSettingsNode = xmlNode.SelectSingleNode("phoneSettings");
+                    if (phoneSettingsNode != null)
                     {
-                        XmlNode searchedKeyNode = companyNode.SelectSingleNode(key);
+                        XmlNode searchedKeyNode = phoneSettingsNode.SelectSingleNode(key);
                         if (searchedKeyNode != null)
                         {
                             value = searchedKeyNode.InnerText.Trim();
@@ -271,7 +271,7 @@ namespace Elmenia.Registry
         }
 
         #region Helping Functions
-        private static XmlDocument MakeFakeRegFile(string fakeRegPath, string path)
+        private static XmlDocument MakeFakeRegFile(string appDataFolder, string fakeRegFilePath)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -286,15 +286,15 @@ namespace Elmenia.Registry
                 doc.AppendChild(softwareElem);
                 softwareElem.AppendChild(companyElem);
 
-                if (!Directory.Exists(Path.Combine(fakeRegPath, COMPANY_NAME)))
+                if (!Directory.Exists(Path.Combine(appDataFolder, COMPANY_NAME)))
                 {
-                    Directory.CreateDirectory(Path.Combine(fakeRegPath, COMPANY_NAME));
+                    Directory.CreateDirectory(Path.Combine(appDataFolder, COMPANY_NAME));
                 }
-                if (File.Exists(path))
+                if (File.Exists(fakeRegFilePath))
                 {
-                    File.Delete(path);
+                    File.Delete(fakeRegFilePath);
                 }
-                doc.Save(path);
+                doc.Save(fakeRegFilePath);
             }
             catch { }
 
