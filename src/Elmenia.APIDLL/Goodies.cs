@@ -79,9 +79,9 @@ namespace Elmenia.APIDLL
             {
 
                 double remainder = secs % 3600;
-                double minutes = Math.Floor(secs / 60);
+                double minutes = Math.Floor(Math.Ceiling(secs) / 60);
                 double extraSeconds = remainder % 60;
-                double seconds = Math.Ceiling(extraSeconds);
+                double seconds = Math.Ceiling(extraSeconds) % 60;
 				time = minutes+" min "+ seconds +" sec";
             }  
 

@@ -111,7 +111,7 @@ namespace Elmenia.APIDLL
 		{
 			get 
 			{
-				return Goodies.SecondsToTime(double.Parse(duration)); 
+				return Goodies.SecondsToTime(string.IsNullOrEmpty(duration) ? 0 : double.Parse(duration)); 
 			}
 			set { duration = value; }
 		}

@@ -55,7 +55,7 @@ namespace Elmenia.APIDLL
         { 
             get
             {
-                if (lastCall != "0")
+                if (lastCall != "0" && lastCall != "")
                 {
                     return Goodies.SecondsToDate(double.Parse(lastCall));
                 }

@@ -9,7 +9,6 @@ namespace Elmenia.APIDLL
         private string max = "";
         private string calls = "";
         private string holdtime = "";
-        private string holdtimeSec = "";
         private string completed = "";
         private string abandoned = "";
 
@@ -36,11 +35,11 @@ namespace Elmenia.APIDLL
         /// <summary>
         /// Gets or sets the average time calls have spent in this Queue <see cref="string"/>.
         /// </summary>
-        public string Holdtime { get { return Goodies.SecondsToTime(double.Parse(holdtime)); } set { holdtime = value; } }
+        public string Holdtime { get { return Goodies.SecondsToTime(string.IsNullOrEmpty(holdtime) ? 0 : double.Parse(holdtime)); } set { holdtime = value; } }
         /// <summary>
         /// Gets or sets the average time calls have spent in this Queue <see cref="string"/>.
         /// </summary>
-        public string HoldtimeSeconds { get { return holdtimeSec; } set { holdtimeSec = value; } }
+        public string HoldtimeSeconds { get { return holdtime; } set { holdtime = value; } }
         /// <summary>
         /// Gets or sets the number of completed calls <see cref="string"/>.
         /// </summary>

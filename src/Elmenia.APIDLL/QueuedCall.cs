@@ -45,7 +45,7 @@ namespace Elmenia.APIDLL
         /// <summary>
         /// Gets the time this call has been waiting in the queue as formatted time, or sets it in seconds <see cref="string"/>.
         /// </summary>
-        public string Wait { get { return Goodies.SecondsToTime(double.Parse(wait)); } set { wait = value; } }
+        public string Wait { get { return Goodies.SecondsToTime(string.IsNullOrEmpty(wait) ? 0 : double.Parse(wait)); } set { wait = value; } }
         /// <summary>
         /// Gets or sets the time in seconds this call has been waiting in the queue <see cref="string"/>.
         /// </summary>
