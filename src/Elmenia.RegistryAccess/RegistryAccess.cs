@@ -87,7 +87,7 @@ namespace Elmenia.Registry
                 if (xmlPhoneSetting != null)
                 {
                     XmlNode xmlNode = xmlPhoneSetting.SelectSingleNode("XML");
-                    XmlNode phoneSettingsNode = xmlNode.SelectSingleNode("phoneSettings");
+                    XmlNode phoneSettingsNode = xmlNode?.SelectSingleNode("phoneSettings");
                     if (phoneSettingsNode != null)
                     {
                         XmlNode searchedKeyNode = phoneSettingsNode.SelectSingleNode(key);
@@ -99,6 +99,10 @@ namespace Elmenia.Registry
                         {
                             value = FetchStringRegistryValue(key, SubKey, scope);
                         }
+                    }
+                    else
+                    {
+                        value = FetchStringRegistryValue(key, SubKey, scope);
                     }
                 }
                 else
@@ -187,6 +191,7 @@ namespace Elmenia.Registry
                 {
                     return;
                 }
+                keyValue = keyValue?.Replace("]]>", "]]]]><![CDATA[>");
                 XmlNode softwareNode1 = doc.SelectSingleNode(SOFTWARE_KEY);
                 XmlNode companyNode1 = softwareNode1.SelectSingleNode(COMPANY_NAME);
                 XmlNode subKeyNode = companyNode1.SelectSingleNode(SubKey);
