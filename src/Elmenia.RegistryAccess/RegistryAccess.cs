@@ -87,7 +87,7 @@ namespace Elmenia.Registry
                 if (xmlPhoneSetting != null)
                 {
                     XmlNode xmlNode = xmlPhoneSetting.SelectSingleNode("XML");
-                    XmlNode phoneSettingsNode = xmlNode?.SelectSingleNode("phoneSettings");
+                    XmlNode phoneSettingsNode = xmlNode == null ? null : xmlNode.SelectSingleNode("phoneSettings");
                     if (phoneSettingsNode != null)
                     {
                         XmlNode searchedKeyNode = phoneSettingsNode.SelectSingleNode(key);
@@ -191,7 +191,7 @@ namespace Elmenia.Registry
                 {
                     return;
                 }
-                keyValue = keyValue?.Replace("]]>", "]]]]><![CDATA[>");
+                keyValue = keyValue == null ? null : keyValue.Replace("]]>", "]]]]><![CDATA[>");
                 XmlNode softwareNode1 = doc.SelectSingleNode(SOFTWARE_KEY);
                 XmlNode companyNode1 = softwareNode1.SelectSingleNode(COMPANY_NAME);
                 XmlNode subKeyNode = companyNode1.SelectSingleNode(SubKey);
